@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media.Animation;
+using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using ShakeGestures;
@@ -20,6 +21,12 @@ namespace ShakeToLottery
             ShakeGestures.ShakeGesturesHelper.Instance.ShakeGesture += new EventHandler<ShakeGestureEventArgs>(Instance_ShakeGesture);
             ShakeGestures.ShakeGesturesHelper.Instance.MinimumRequiredMovesForShake = 5;
             ShakeGestures.ShakeGesturesHelper.Instance.Active = true;
+        }
+
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            if (e.NavigationMode == NavigationMode.Back)
+                ShakeGestures.ShakeGesturesHelper.Instance.ShakeGesture -= Instance_ShakeGesture;
         }
 
         void Instance_ShakeGesture(object sender, ShakeGestureEventArgs e)

@@ -28,7 +28,7 @@ namespace ShakeToLottery
             switch (ab.Text)
             {
                 case "開獎時間":
-                    NavigationService.Navigate(new Uri("/Schedule..xaml", UriKind.Relative));
+                    NavigationService.Navigate(new Uri("/Schedule.xaml", UriKind.Relative));
                     break;
                 case "台灣彩券":
                     var webBrowserTask = new WebBrowserTask();

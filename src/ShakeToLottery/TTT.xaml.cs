@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
+using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using ShakeGestures;
@@ -21,6 +22,12 @@ namespace ShakeToLottery
             ShakeGesturesHelper.Instance.ShakeGesture += new EventHandler<ShakeGestureEventArgs>(Instance_ShakeGesture);
             ShakeGesturesHelper.Instance.MinimumRequiredMovesForShake = 5;
             ShakeGesturesHelper.Instance.Active = true;
+        }
+
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            if (e.NavigationMode == NavigationMode.Back)
+                ShakeGesturesHelper.Instance.ShakeGesture -= Instance_ShakeGesture;
         }
 
         private void Instance_ShakeGesture(object sender, ShakeGestureEventArgs e)

@@ -1,0 +1,12 @@
+using Microsoft.Phone.Controls;
+
+namespace ShakeToLottery
+{
+    public partial class Schedule : PhoneApplicationPage
+    {
+        public Schedule()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Navigation;
+using Microsoft.Phone.Controls;
+using Microsoft.Phone.Shell;
+using ShakeGestures;
+
+namespace ShakeToLottery
+{
+    public partial class _3D : PhoneApplicationPage
+    {
+        public _3D()
+        {
+            InitializeComponent();
+
+            ShakeGestures.ShakeGesturesHelper.Instance.ShakeGesture += new EventHandler<ShakeGestureEventArgs>(Instance_ShakeGesture);
+            ShakeGestures.ShakeGesturesHelper.Instance.MinimumRequiredMovesForShake = 5;
+            ShakeGestures.ShakeGesturesHelper.Instance.Active = true;
+        }
+
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            if (e.NavigationMode == NavigationMode.Back)
+                ShakeGestures.ShakeGesturesHelper.Instance.ShakeGesture -= Instance_ShakeGesture;
+        }
+
+        void Instance_ShakeGesture(object sender, ShakeGestureEventArgs e)
+        {
+            this.btnNum1.Dispatcher.BeginInvoke(delegate()
+            {
+                btnNum1.Content = getLotteryNumF().ToString("D3");
+                checkNumStr(btnNum1.Content.ToString());
+                addRecord();
+            });
+        }
+
+        private void addRecord()
+        {
+
+             string i = "獎號: " + btnNum1.Content;
+            var context = new LottoDataContext(LottoDataContext.DBConnectionString);
+            var lotto = new LottoItem { Num = i, Time = DateTime.Now, Type = "E" };
+            context.LottoItems.InsertOnSubmit(lotto);
+            context.SubmitChanges();
+        }
+
+        private int getLotteryNumF()
+        {
+            int intlist = 0;
+            Random rnd = new Random(Guid.NewGuid().GetHashCode());
+            intlist = rnd.Next(999) + 1;
+            return intlist;
+        }
+
+        private void checkNumStr(string numStr)
+        {
+            if (int.Parse(numStr) % 111 == 0)
+            {
+                txbRemindContent.Text = "三個號碼相同，不接受組彩的購買\n但你仍可以此幸運數字購買正彩";
+            }
+            else
+            {
+                txbRemindContent.Text = "此幸運數字可購買正彩或組彩";
+            }
+
+        }
+        private void ApplicationBarIconButton_Click(object sender, EventArgs e)
+        {
+            ApplicationBarIconButton ab = sender as ApplicationBarIconButton;
+
+            switch (ab.Text)
+            {
+                case "各期獎號":
+                    NavigationService.Navigate(new Uri("/history/3D_history.xaml", UriKind.Relative));
+                    break;
+                case "搖獎列表":
+                    NavigationService.Navigate(new Uri("/records/3D_record.xaml", UriKind.Relative));
+                    break;
+                default:
+                    break;
+            }
+        }
+    }
+}
