@@ -23,10 +23,15 @@ namespace ShakeToLottery
             ShakeGestures.ShakeGesturesHelper.Instance.Active = true;
         }
 
-        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        protected override void OnNavigatedTo(NavigationEventArgs e)
         {
             if (e.NavigationMode == NavigationMode.Back)
-                ShakeGestures.ShakeGesturesHelper.Instance.ShakeGesture -= Instance_ShakeGesture;
+                ShakeGestures.ShakeGesturesHelper.Instance.ShakeGesture += Instance_ShakeGesture;
+        }
+
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            ShakeGestures.ShakeGesturesHelper.Instance.ShakeGesture -= Instance_ShakeGesture;
         }
 
         void Instance_ShakeGesture(object sender, ShakeGestureEventArgs e)

@@ -24,10 +24,15 @@ namespace ShakeToLottery
             ShakeGesturesHelper.Instance.Active = true;
         }
 
-        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        protected override void OnNavigatedTo(NavigationEventArgs e)
         {
             if (e.NavigationMode == NavigationMode.Back)
-                ShakeGesturesHelper.Instance.ShakeGesture -= Instance_ShakeGesture;
+                ShakeGesturesHelper.Instance.ShakeGesture += Instance_ShakeGesture;
+        }
+
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            ShakeGesturesHelper.Instance.ShakeGesture -= Instance_ShakeGesture;
         }
 
         private void Instance_ShakeGesture(object sender, ShakeGestureEventArgs e)

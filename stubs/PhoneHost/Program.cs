@@ -1,4 +1,4 @@
-// Stand-in for the phone: starts the app, then takes typed commands (tap X, shake, back, network off|on) and prints the screen after each.
+// Stand-in for the phone: starts the app, then takes the README's commands and prints the screen after each.
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Devices.Sensors;

@@ -1,4 +1,4 @@
-// Stand-in for LINQ to SQL on the phone's database (System.Data.Linq): each isostore database is a JSON file in the folder isostore beside the running program.
+// Stand-in for LINQ to SQL (System.Data.Linq): each phone database is a JSON file in isostore/ beside the program.
 using System.Collections;
 using System.Data.Linq.Mapping;
 using System.Reflection;

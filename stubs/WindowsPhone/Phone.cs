@@ -10,6 +10,7 @@ namespace Microsoft.Phone.Controls
         public Shell.ApplicationBar ApplicationBar { get; set; }
         public NavigationService NavigationService { get; internal set; }
 
+        protected internal virtual void OnNavigatedTo(NavigationEventArgs e) { }
         protected internal virtual void OnNavigatedFrom(NavigationEventArgs e) { }
     }
 
@@ -21,21 +22,20 @@ namespace Microsoft.Phone.Controls
         public event EventHandler<NavigationEventArgs> Navigated;
         public event EventHandler<NavigationFailedEventArgs> NavigationFailed;
 
-        public bool Navigate(Uri source)
+        public void Navigate(Uri source)
         {
             var assembly = Application.Current.GetType().Assembly;
             var view = Xaml.Read(assembly, source.OriginalString);
             if (view == null)
             {
                 NavigationFailed?.Invoke(this, new NavigationFailedEventArgs());
-                return false;
+                return;
             }
             var page = (PhoneApplicationPage)Activator.CreateInstance(assembly.GetType(view.Attributes().First(a => a.Name.LocalName == "Class").Value));
             page.NavigationService = new NavigationService { frame = this };
             if (Content != null)
                 backStack.Push(Content);
             Show(page, NavigationMode.New);
-            return true;
         }
 
         public void GoBack() => Show(backStack.Pop(), NavigationMode.Back);
@@ -45,6 +45,7 @@ namespace Microsoft.Phone.Controls
             var e = new NavigationEventArgs { NavigationMode = mode };
             Content?.OnNavigatedFrom(e);
             Content = page;
+            page.OnNavigatedTo(e);
             Navigated?.Invoke(this, e);
         }
     }

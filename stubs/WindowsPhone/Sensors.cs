@@ -1,4 +1,4 @@
-// Stand-in for the phone's accelerometer (Microsoft.Devices.Sensors), fed readings in g by the host, and for the ShakeGestures library, which counts a shake from them.
+// Stand-in for the accelerometer (Microsoft.Devices.Sensors), fed readings in g by the host, and the ShakeGestures library counting shakes from them.
 using Microsoft.Devices.Sensors;
 
 namespace Microsoft.Devices.Sensors

@@ -1,4 +1,4 @@
-// Stand-in for the Silverlight runtime of Windows Phone (System.Windows): the members the app calls, and its views read from the app's resources.
+// Stand-in for the Silverlight runtime (System.Windows): the members the app calls, and views read from its resources.
 using System.Collections;
 using System.Reflection;
 using System.Xml.Linq;
@@ -177,7 +177,7 @@ namespace System.Windows.Navigation
     {
         internal Microsoft.Phone.Controls.PhoneApplicationFrame frame;
 
-        public bool Navigate(Uri source) => frame.Navigate(source);
+        public void Navigate(Uri source) => frame.Navigate(source);
     }
 }
 

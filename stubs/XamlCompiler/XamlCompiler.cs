@@ -1,4 +1,4 @@
-// Stand-in for the Windows Phone markup compiler: per .xaml view, a partial x:Class with a field per x:Name and an InitializeComponent that loads the view.
+// Stand-in for the markup compiler: per .xaml view, a partial x:Class with x:Name fields and an InitializeComponent that loads it.
 using System.Linq;
 using System.Xml.Linq;
 using Microsoft.CodeAnalysis;

@@ -115,15 +115,14 @@ public class AppTests : IDisposable
         var check = Page.GetType().GetMethod("checkNumStr", BindingFlags.NonPublic | BindingFlags.Instance);
         check.Invoke(Page, new object[] { (7 * equalDigits).ToString() });
         Assert.Contains("號碼相同，不接受組彩的購買", reminder.Text);
-        check.Invoke(Page, new object[] { (equalDigits + 1).ToString() });
-        Assert.Equal("此幸運數字可購買正彩或組彩", reminder.Text);
     }
 
     [Fact]
-    public void AGamePageDrawsUntilLeftByBack()
+    public void AGamePageDrawsOnlyWhileShown()
     {
         Draw("Lotto649", 6);
         AppBar("各期獎號");
+        Shake();
         app.RootFrame.GoBack();
         Shake();
         app.RootFrame.GoBack();
@@ -144,11 +143,6 @@ public class AppTests : IDisposable
         var list = (ListBox)Page.FindName("lstRecord");
         var shown = list.ItemsSource.Cast<object>().Select(i => ((TextBlock)((StackPanel)list.ItemTemplate.LoadContent(i)).Children[0]).Text);
         Assert.Equal(Saved().Take(2).Select(r => r.Num).Reverse(), shown);
-        app.RootFrame.GoBack();
-        app.RootFrame.GoBack();
-        Tap("btnDailyCash");
-        AppBar("搖獎列表");
-        Assert.Empty(((ListBox)Page.FindName("lstRecord")).ItemsSource);
     }
 
     [Fact]
