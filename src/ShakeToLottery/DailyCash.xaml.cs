@@ -38,8 +38,7 @@ namespace ShakeToLottery
         {
             this.btnNum1.Dispatcher.BeginInvoke(delegate()
             {
-                List<int> intlist = new List<int>();
-                intlist = getLotteryNumF();
+                List<int> intlist = getLotteryNumF();
 
                 btnNum1.Content = intlist[0].ToString();
                 btnNum2.Content = intlist[1].ToString();

@@ -38,8 +38,7 @@ namespace ShakeToLottery
         {
             btnNum1.Dispatcher.BeginInvoke(() =>
             {
-                List<int> zone1 = new List<int>();
-                zone1 = getLotteryNumF();
+                List<int> zone1 = getLotteryNumF();
                 btnNum1.Content = zone1[0].ToString("D2");
                 btnNum2.Content = zone1[1].ToString("D2");
                 btnNum3.Content = zone1[2].ToString("D2");
@@ -95,11 +94,8 @@ namespace ShakeToLottery
         }
         private int getLotteryNumS()
         {
-            int result = 0;
             Random r = new Random();
-            result = r.Next(8) + 1;
-
-            return result;
+            return r.Next(8) + 1;
 
         }
         private void ApplicationBarIconButton_Click(object sender, EventArgs e)

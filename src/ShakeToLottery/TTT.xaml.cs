@@ -39,8 +39,7 @@ namespace ShakeToLottery
         {
             btnNum1.Dispatcher.BeginInvoke(() =>
             {
-                List<int> tttNum = new List<int>();
-                tttNum = getTTTNum();
+                List<int> tttNum = getTTTNum();
                 btnNum1.Content = tttNum[0].ToString("D2");
                 btnNum2.Content = tttNum[1].ToString("D2");
                 btnNum3.Content = tttNum[2].ToString("D2");
@@ -74,11 +73,8 @@ namespace ShakeToLottery
         }
         private int getLotteryNumF()
         {
-            int result = 0;
             Random r = new Random(Guid.NewGuid().GetHashCode());
-            result = r.Next(9999) + 1;
-
-            return result;
+            return r.Next(9999) + 1;
         }
         private List<int> getTTTNum()
         {

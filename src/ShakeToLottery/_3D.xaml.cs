@@ -53,10 +53,8 @@ namespace ShakeToLottery
 
         private int getLotteryNumF()
         {
-            int intlist = 0;
             Random rnd = new Random(Guid.NewGuid().GetHashCode());
-            intlist = rnd.Next(999) + 1;
-            return intlist;
+            return rnd.Next(999) + 1;
         }
 
         private void checkNumStr(string numStr)
