@@ -52,9 +52,9 @@ namespace ShakeToLottery
         }
         private void addRecord()
         {
-            string i = "獎號: " + btnNum1.Content + ", " + btnNum2.Content + ", " + btnNum3.Content + ", " + btnNum4.Content + ", " + btnNum5.Content + ", " + btnNum6.Content;
+            string recordNum = "獎號: " + btnNum1.Content + ", " + btnNum2.Content + ", " + btnNum3.Content + ", " + btnNum4.Content + ", " + btnNum5.Content + ", " + btnNum6.Content;
             var context = new LottoDataContext(LottoDataContext.DBConnectionString);
-            var lotto = new LottoItem { Num = i, Time = DateTime.Now, Type = "B" };
+            var lotto = new LottoItem { Num = recordNum, Time = DateTime.Now, Type = "B" };
             context.LottoItems.InsertOnSubmit(lotto);
             context.SubmitChanges();
         }

@@ -62,8 +62,8 @@ namespace ShakeToLottery
                 txbSNum.Text;
 
             LottoDataContext db = new LottoDataContext(LottoDataContext.DBConnectionString);
-            LottoItem product = new LottoItem { Num = recordNum, Time = DateTime.Now, Type = "A" };
-            db.LottoItems.InsertOnSubmit(product);
+            LottoItem lotto = new LottoItem { Num = recordNum, Time = DateTime.Now, Type = "A" };
+            db.LottoItems.InsertOnSubmit(lotto);
             db.SubmitChanges();
         }
         private List<int> getLotteryNumF()

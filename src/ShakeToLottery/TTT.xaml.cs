@@ -67,8 +67,8 @@ namespace ShakeToLottery
                 btnNum9.Content + "  ";
 
             LottoDataContext db = new LottoDataContext(LottoDataContext.DBConnectionString);
-            LottoItem product = new LottoItem { Num = recordNum, Time = DateTime.Now, Type = "D" };
-            db.LottoItems.InsertOnSubmit(product);
+            LottoItem lotto = new LottoItem { Num = recordNum, Time = DateTime.Now, Type = "D" };
+            db.LottoItems.InsertOnSubmit(lotto);
             db.SubmitChanges();
         }
         private int getLotteryNumF()

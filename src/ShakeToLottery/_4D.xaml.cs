@@ -44,9 +44,9 @@ namespace ShakeToLottery
         private void addRecord()
         {
 
-             string i = "獎號: " + btnNum1.Content;
+             string recordNum = "獎號: " + btnNum1.Content;
             var context = new LottoDataContext(LottoDataContext.DBConnectionString);
-            var lotto = new LottoItem { Num = i, Time = DateTime.Now, Type = "F" };
+            var lotto = new LottoItem { Num = recordNum, Time = DateTime.Now, Type = "F" };
             context.LottoItems.InsertOnSubmit(lotto);
             context.SubmitChanges();
         }
