@@ -115,6 +115,8 @@ public class AppTests : IDisposable
         var check = Page.GetType().GetMethod("checkNumStr", BindingFlags.NonPublic | BindingFlags.Instance);
         check.Invoke(Page, new object[] { (7 * equalDigits).ToString() });
         Assert.Contains("號碼相同，不接受組彩的購買", reminder.Text);
+        check.Invoke(Page, new object[] { (equalDigits + 1).ToString() });
+        Assert.Equal("此幸運數字可購買正彩或組彩", reminder.Text);
     }
 
     [Fact]
